@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Data;
-using Data.EnemyData;
+using static Data.EnemyData;
 using UIInfo;
 using UnityEngine;
 
@@ -141,8 +141,7 @@ public class BossBook : MonoBehaviour {
             string key = section_data[i].Name + "_天誅";
             bool clear = PlayerPrefs.GetInt(key, 0) == 1;
 
-            // Section numbers are shown 0-based, unlike chapters.
-            section_list[i].NumberLabel = i.ToString();
+            section_list[i].NumberLabel = (i + 1).ToString();
             section_list[i].TitleLabel = clear ? section_data[i].Name : "？？？？";
         }
 

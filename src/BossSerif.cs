@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Data;
-using Data.EnemyData;
+using static Data.EnemyData;
 using UnityEngine;
 
 /// <summary>

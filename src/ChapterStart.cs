@@ -95,7 +95,7 @@ public class ChapterStart : MonoBehaviour {
 		}
 
 		// テキストを流す
-		yield return StartCoroutine(textwindow.SetText(chapter[chapter_number].text, true));
+		yield return StartCoroutine(textwindow.SetText(chapter[chapter_number].text, true, null, 0.25f, 2.5f));
 
 		// 一時停止の解除待ち
 		while(sendstop)
@@ -147,7 +147,7 @@ public class ChapterStart : MonoBehaviour {
 		if(sendstop)
 		{
 			// テキストメッセージ削除
-			textwindow.SetTextButton();
+			textwindow.SetTextButton(null);
 		}
 	}
 

@@ -43,6 +43,7 @@ public class EnemyManager : MonoBehaviour
   [SerializeField] GameObject warning_obj;          //ボス戦に入るまでの警告
   [SerializeField] ChapterStart chapter_start;      //章が始まった演出
   [SerializeField] EnemyUI enemy_ui;                //ザコUI
+  [SerializeField] BossSerif boss_serif;            //ボスの吹き出し
 
   Data.EnemyData data;                              //敵のデータ
   BaseEnemy enemy_obj;                              //Enemyオブジェクトのコンポーネントを持ったオブジェクト
@@ -302,6 +303,7 @@ public class EnemyManager : MonoBehaviour
 
       CoinCreate(section.Bosss.GetCoin);
       IsCoinMove = false;
+      boss_serif.Stop();
 
       BossUndestroy = false;
       IsBoss = false;
@@ -378,6 +380,7 @@ public class EnemyManager : MonoBehaviour
   {
     AudioController.StopMusic();
     IsBoss = false;
+    boss_serif.Stop();
     // Writing the property also turns the retry button back on.
     BossUndestroy = true;
     timer_ui.IsActive = false;
@@ -446,6 +449,7 @@ public class EnemyManager : MonoBehaviour
     count_ui.BossAwayActive = true;
     IsBoss = true;
     IsCoinMove = true;
+    boss_serif.Show(section.Bosss);
   }
 
   //ボス戦の開始演出

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Data.FighterData;
+using static Data.FighterData;
 using UnityEngine;
 
 /// <summary>

@@ -16,7 +16,7 @@ public class GameDataExtension
 	public static bool IsLoad { get; private set; }
 
 	private static XmlDocument param = new XmlDocument ();
-	private static string path = "https://params-host.example/fighter/params.php";
+	public static string path = "https://params-host.example/fighter/params.php";
 
 	/// <summary>
 	/// ゲームデータをロード

@@ -10,6 +10,7 @@ public class LoadXml : MonoBehaviour {
     private XmlDocument doc;
     private String XMLFilePath;
     public int updateRag = -1;
+    public string xmlurl = "http://game-ads.example/fighter/env_a.php";
     private string adEnable;
     private string bannermode;
     private string bigbannermode;
@@ -28,7 +29,7 @@ public class LoadXml : MonoBehaviour {
     void LoadingXml()
     {
         StringBuilder codeUrl = new StringBuilder();
-        codeUrl.Append("http://game-ads.example/fighter/env_a.php");
+        codeUrl.Append(xmlurl);
         codeUrl.Append("?version=");
         codeUrl.Append("103");
         XMLFilePath = codeUrl.ToString();

@@ -14,6 +14,7 @@ public class Player : BaseObject
 
 	[SerializeField]	private UILabel dps_label;
 	[SerializeField]	private UILabel dpslogo_label;
+	[SerializeField]	private PopupDamageGen popup;
 	
 	private GameManager game_manager;
 	private Transform enemy;
@@ -99,6 +100,7 @@ public class Player : BaseObject
 		// 敵にダメージ
 		decimal enemy_damage = Power * powerup_rate;
 		game_manager.enemy_manager.Damage(enemy_damage);
+		popup.Popup(game_manager.ViewCamera.WorldToScreenPoint(enemy.position), PublicMethod.UnitConvert(enemy_damage));
 		// This accumulates until Run shows it and clears it.
 		sum_power += enemy_damage;
 	}

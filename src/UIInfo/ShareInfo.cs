@@ -25,6 +25,8 @@ namespace UIInfo
         private ShareButton button;
         [SerializeField]
         private UIInput android_label;
+        [SerializeField]
+        private string shareurl = "http://share.example/fighter/twitter/str.php";
 
         public override void Init()
         {
@@ -46,7 +48,7 @@ namespace UIInfo
         {
             var form = new WWWForm();
             form.AddField("com", 0);
-            string texturl = PublicMethod.StringBuild(new String[] {"http://share.example/fighter/twitter/str.php", "?os=android"});
+            string texturl = PublicMethod.StringBuild(new String[] {shareurl, "?os=android"});
 
             using (var www = new WWW(texturl, form))
             {
