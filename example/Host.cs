@@ -22,6 +22,7 @@ public sealed class Host : IDisposable
     public Host(string dataFolder, string scene, TextWriter output, string serverFolder = null)
     {
         this.output = output;
+        EngineHost.Unload();
         Application.DataFolder(dataFolder);
         server = new GameServer(serverFolder ?? GameServer.DefaultFolder);
         Scenes.Server = server.Address;
@@ -194,5 +195,10 @@ public sealed class Host : IDisposable
         }
     }
 
-    public void Dispose() { server.Dispose(); }
+    /// <summary>The program's end: the scene's objects are destroyed, then the server stops.</summary>
+    public void Dispose()
+    {
+        EngineHost.Unload();
+        server.Dispose();
+    }
 }

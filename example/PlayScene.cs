@@ -215,8 +215,8 @@ public static partial class Scenes
         var chapterStart = Add<ChapterStart>(csObj,
             "chapter", new[]
             {
-                Nested("texture", new Sprite("中学生の主人公"), "text", "中学生になったユーザー名。$周りはリア充だらけだった。", "serifs", new[] { new Sprite("セリフ1") }),
-                Nested("texture", new Sprite("高校生の主人公"), "text", "高校生になったユーザー名。$リア充はさらに増えていた。", "serifs", new[] { new Sprite("セリフ2") }),
+                Nested("texture", new Sprite("中学生の主人公"), "text", "中学生になった主人公。$周りはリア充だらけだった。", "serifs", new[] { new Sprite("セリフ1") }),
+                Nested("texture", new Sprite("高校生の主人公"), "text", "高校生になった主人公。$リア充はさらに増えていた。", "serifs", new[] { new Sprite("セリフ2") }),
             },
             "bg_obj", csBg, "player", Add<UI2DSprite>(Obj("Player", csBg.transform)), "textwindow", TextWindow("Window", csBg.transform),
             "cutin", csCutin, "serif", new[] { Add<UI2DSprite>(Obj("Serif", csCutin.transform)) });

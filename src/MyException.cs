@@ -22,13 +22,20 @@ public static class MyException
 		renderer.color = color;
 	}
 
+	/// <summary>
+	/// Activates the object and turns its renderer and collider back on.
+	/// </summary>
 	public static void Enable(GameObject obj)
 	{
 		obj.SetActive(true);
+		obj.renderer.enabled = true;
+		obj.collider2D.enabled = true;
 	}
 
 	public static void Disable(GameObject obj)
 	{
+		obj.renderer.enabled = false;
+		obj.collider2D.enabled = false;
 		obj.SetActive(false);
 	}
 

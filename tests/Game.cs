@@ -12,8 +12,15 @@ public sealed class Game : IDisposable
     public readonly StringWriter Output = new StringWriter();
     public Host Host { get; private set; }
 
-    public Game(string scene = "Title", string serverFolder = null)
+    public Game(string scene = "Title", string serverFolder = null, params object[] prefs)
     {
+        Directory.CreateDirectory(Data);
+        if (prefs.Length > 0)
+        {
+            var all = new System.Collections.Generic.Dictionary<string, object> { { "ユーザー名", "太郎" }, { "チュートリアル", 1 } };
+            for (int i = 0; i < prefs.Length; i += 2) all[(string)prefs[i]] = prefs[i + 1];
+            File.WriteAllText(Path.Combine(Data, "PlayerPrefs.json"), System.Text.Json.JsonSerializer.Serialize(all));
+        }
         // The game's synchronous downloads (XmlDocument.Load) would wait on xunit's context.
         System.Threading.SynchronizationContext.SetSynchronizationContext(null);
         UnityEngine.Random.seed = 7;
@@ -34,6 +41,47 @@ public sealed class Game : IDisposable
         Host.Run("quit");
         Host.Dispose();
         Host = new Host(Data, scene, Output, serverFolder);
+    }
+
+    public static GameManager Gm { get { return GameManager.Instance; } }
+    public static EnemyManager Em { get { return GameManager.Instance.enemy_manager; } }
+
+    /// <summary>Runs frames until the condition holds; fails past the limit.</summary>
+    public Game Until(Func<bool> condition, float seconds = 60)
+    {
+        for (float t = 0; !condition(); t += Host.Step)
+        {
+            Assert.True(t < seconds, "waited " + seconds + " s in vain");
+            EngineHost.Step(Host.Step);
+        }
+        return this;
+    }
+
+    /// <summary>Runs frames until the screen shows the text.</summary>
+    public Game Shows(string text, float seconds = 60)
+    {
+        return Until(() => Host.Screen().Contains(text), seconds);
+    }
+
+    /// <summary>A saved game: the name, the tutorial done, and the given keys.</summary>
+    public static Game Saved(string scene, params object[] prefs)
+    {
+        var game = new Game(scene, null, prefs);
+        return game;
+    }
+
+    /// <summary>In Play, once the start and the stage intro are over.</summary>
+    public Game Ready()
+    {
+        return Until(() => Gm != null && !Em.IsDestroy && Em.IsCoinMove);
+    }
+
+    /// <summary>Taps until the enemy now shown is beaten.</summary>
+    public Game Beat()
+    {
+        Ready();
+        for (int i = 0; i < 2000 && !Em.IsDestroy; i++) Do("click TapBG");
+        return this;
     }
 
     public static void Has(string screen, params string[] lines)

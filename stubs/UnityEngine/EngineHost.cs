@@ -306,15 +306,21 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) { pendingScene = name; }
 
-        /// <summary>Destroys the current scene and builds the named one at once.</summary>
-        public static void LoadNow(string name)
+        /// <summary>Destroys every object of the current scene, as at a scene change or the program's end.</summary>
+        public static void Unload()
         {
-            if (!scenes.TryGetValue(name, out var builder)) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
             pendingScene = null;
             foreach (var go in objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
             objects.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
+        }
+
+        /// <summary>Destroys the current scene and builds the named one at once.</summary>
+        public static void LoadNow(string name)
+        {
+            if (!scenes.TryGetValue(name, out var builder)) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
+            Unload();
             Time.timeSinceLevelLoad = 0;
             LoadedLevelName = name;
             suspended++;
