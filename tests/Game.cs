@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,7 @@ public sealed class Game : IDisposable
         Directory.CreateDirectory(Data);
         if (prefs.Length > 0)
         {
-            var all = new System.Collections.Generic.Dictionary<string, object> { { "ユーザー名", "太郎" }, { "チュートリアル", 1 } };
+            var all = new System.Collections.Generic.Dictionary<string, object>();
             for (int i = 0; i < prefs.Length; i += 2) all[(string)prefs[i]] = prefs[i + 1];
             File.WriteAllText(Path.Combine(Data, "PlayerPrefs.json"), System.Text.Json.JsonSerializer.Serialize(all));
         }
@@ -60,14 +61,18 @@ public sealed class Game : IDisposable
     /// <summary>Runs frames until the screen shows the text.</summary>
     public Game Shows(string text, float seconds = 60)
     {
-        return Until(() => Host.Screen().Contains(text), seconds);
+        for (float t = 0; !Host.Screen().Contains(text); t += Host.Step)
+        {
+            Assert.True(t < seconds, "no '" + text + "' in " + seconds + " s:\n" + Host.Screen());
+            EngineHost.Step(Host.Step);
+        }
+        return this;
     }
 
     /// <summary>A saved game: the name, the tutorial done, and the given keys.</summary>
     public static Game Saved(string scene, params object[] prefs)
     {
-        var game = new Game(scene, null, prefs);
-        return game;
+        return new Game(scene, null, new object[] { "ユーザー名", "太郎", "チュートリアル", 1 }.Concat(prefs).ToArray());
     }
 
     /// <summary>In Play, once the start and the stage intro are over.</summary>

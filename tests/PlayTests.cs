@@ -8,7 +8,7 @@ public class PlayTests
     [Fact]
     public void FirstStartOpensTutorialAndPlaysChapterAndSectionIntros()
     {
-        using (var game = new Game("Play", null, "チュートリアル", 0))
+        using (var game = new Game("Play", null, "ユーザー名", "太郎"))
         {
             game.Shows("ChapterBG/Player: picture 中学生の主人公", 5).Shows("ChapterBG/Window/Text: \"中学生に");
             Has(game.Screen, "TutorialStart: button", "HUD/EnemyName: \"カップル1-1\"", "HUD/EnemyLife: \"5\"");
