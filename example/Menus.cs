@@ -120,9 +120,11 @@ public static partial class Scenes
         var sharePanel = Obj("Panel", share.transform, false).transform;
         var shareInfo = Add<ShareInfo>(share, "obj", sharePanel.gameObject, "colliderbg", Obj("ColliderBG", sharePanel),
             "screenshot", Add<UITexture>(Obj("ScreenShot", sharePanel)),
-            "button", Nested("android", Obj("AndroidShare", sharePanel, false), "ios", Obj("iOSShare", sharePanel, false)),
+            "button", Nested("android", Button("AndroidShare", sharePanel).gameObject, "ios", Button("iOSShare", sharePanel).gameObject),
             "android_label", Add<UIInput>(Obj("ShareText", sharePanel)), "shareurl", Server + "/fighter/twitter/str.php");
         Button("ShareClose", sharePanel, shareInfo, "OnMenuClose");
+        sharePanel.Find("AndroidShare").gameObject.SetActive(false);
+        sharePanel.Find("iOSShare").gameObject.SetActive(false);
 
         Fill(info, "infos", new BaseUIInfo[] { fighter, book, setting, other, tutorial }, "close", Button("InfoClose", menu, ui, "OnMenuClose").gameObject,
             "logo_label", Label("InfoLogo", menu));
