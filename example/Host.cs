@@ -40,6 +40,7 @@ public sealed class Host : IDisposable
             .SetValue(null, new System.Xml.XmlDocument());
         Resources.UnloadAll();
         MetapsPluginAndroid.Reset();
+        ActPackage.Reset();
     }
 
     public void Wait(float seconds)

@@ -18,4 +18,7 @@ public class ActPackage : MonoBehaviour
     }
 
     public void Close() { panel.SetActive(false); }
+
+    /// <summary>A new start of the program: the panel may show again.</summary>
+    public static void Reset() { viewed = false; }
 }
