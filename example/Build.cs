@@ -58,6 +58,7 @@ public static class Build
         }
         if (value is object[] pairs) return Fill(Activator.CreateInstance(type, true), pairs);
         if (type == typeof(float)) return System.Convert.ToSingle(value);
+        if (type.IsEnum) return Enum.ToObject(type, value);
         return value;
     }
 

@@ -41,6 +41,9 @@ public sealed class Host : IDisposable
         Resources.UnloadAll();
         MetapsPluginAndroid.Reset();
         ActPackage.Reset();
+        IMobileSdkAdsUnityPlugin.Views.Clear();
+        AndroidJavaObject.Calls.Clear();
+        GrowthPush.Events.Clear();
     }
 
     public void Wait(float seconds)

@@ -75,7 +75,7 @@ public static partial class Scenes
         {
             var go = Obj(name, ads, true, x, y);
             Add<SpriteRenderer>(go, "size", new Vector3(w, h, 1));
-            Add<tk2dSprite>(go, "size", new Vector3(w * 100, h * 100, 1));
+            Add<tk2dSprite>(go, "size", new Vector3(w, h, 1));
             return go;
         }
         Base("AdiconBase", -2.4f, 4.4f, 0.8f, 0.8f);
@@ -95,12 +95,14 @@ public static partial class Scenes
         Add<imobileIcon>(Obj("imobileIcon", ads), "account", Account("ICON_SPOT"), "aoutmaticdisplay", true);
         Add<imobileInterstitial>(Obj("imobileInterstitial", ads), "account", Account("INTERSTITIAL_SPOT"));
         Add<imobileWall>(Obj("imobileWall", ads), "account", Account("WALL_SPOT"));
-        Add<AdWebViewBanner>(Obj("AdWebViewBanner", ads), "automaticDisplay", true);
+        Add<AdWebViewBanner>(Obj("AdWebViewBanner", ads), "automaticDisplay", true, "displayposition", 1);
         Fill(Add<AdWebViewBanner>(Obj("AdWebViewBigBanner", ads)), "bannersize", 1, "displayposition", 2);
-        Add<AdWebViewIcon>(Obj("AdWebViewIcon", ads), "AID", 10133, "automaticDisplay", true, "UrlAdWebViewIcon", "http://game-ads.example/fighter/icon.php");
+        Add<AdWebViewIcon>(Obj("AdWebViewIcon", ads), "os", 1, "AID", 10133, "automaticDisplay", true, "UrlAdWebViewIcon", "http://game-ads.example/fighter/icon.php");
         if (!play) return;
         Base("EscapeIconBase", 2.4f, -4.4f, 0.8f, 0.8f);
         Add<AdEscapeIcon>(Obj("AdEscapeIcon", ads), "AID", 10133, "automaticDisplay", true, "UrlEscapeIcon", "http://promo.example/ap_icon/escape_icon.php");
+        Add<AdEscapeBaner>(Base("AdEscapeBaner", 0, 4.7f, 3.2f, 0.5f));
+        Add<imobileAd>(Obj("imobileAd", ads));
         var act = Base("ActWebView", 0, 3.6f, 3.2f, 0.6f);
         Add<ActWebView>(act, "autoVisible", true);
         Add<AdManager>(Obj("AdManager"), "IconControll", true, "BannerControll", true, "BigBannerControll", true,

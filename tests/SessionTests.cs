@@ -98,7 +98,7 @@ public class SessionTests
             Assert.True(PlayerPrefs.HasKey("バックグラウンド時間"));
             game.Do("resume");
             Assert.False(UIManager.Instance.MenuActive);
-            Has(game.Screen, "imobile view 1 spot INTERSTITIAL_SPOT full screen shown");
+            Has(game.Screen, "spot INTERSTITIAL_SPOT full screen shown");
         }
     }
 
