@@ -6,15 +6,6 @@ using static Game;
 
 public class AdsTests
 {
-    static string Served(string without = null)
-    {
-        var folder = Path.Combine(Path.GetTempPath(), "served-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(folder);
-        foreach (var f in Directory.GetFiles(GameServer.DefaultFolder).Where(f => Path.GetFileName(f) != without))
-            File.Copy(f, Path.Combine(folder, Path.GetFileName(f)));
-        return folder;
-    }
-
     [Fact]
     public void AdSettingsFetchedIntoPrefsAtMostOnceAMinuteElseDefaults()
     {

@@ -58,6 +58,16 @@ public sealed class Game : IDisposable
         return this;
     }
 
+    /// <summary>A copy of the served files that a test may change; one file may be left out.</summary>
+    public static string Served(string without = null)
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "served-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        foreach (var f in Directory.GetFiles(GameServer.DefaultFolder).Where(f => Path.GetFileName(f) != without))
+            File.Copy(f, Path.Combine(folder, Path.GetFileName(f)));
+        return folder;
+    }
+
     /// <summary>Runs frames until the screen shows the text.</summary>
     public Game Shows(string text, float seconds = 60)
     {

@@ -24,9 +24,7 @@ public class PlayTests
     [Fact]
     public void ParameterFileValuesOverTheAssetAndAChangeShowsOnTheNextStart()
     {
-        var served = Path.Combine(Path.GetTempPath(), "served-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(served);
-        foreach (var f in Directory.GetFiles(GameServer.DefaultFolder)) File.Copy(f, Path.Combine(served, Path.GetFileName(f)));
+        var served = Served();
         using (var game = Saved("Play", "総コイン", "100"))
         {
             game.Restart("Play", served);

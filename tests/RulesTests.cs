@@ -36,9 +36,7 @@ public class RulesTests
     [Fact]
     public void ParameterListsStopAtTheShortestAndMissingNumbersBecomeZero()
     {
-        var served = Path.Combine(Path.GetTempPath(), "served-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(served);
-        foreach (var f in Directory.GetFiles(GameServer.DefaultFolder)) File.Copy(f, Path.Combine(served, Path.GetFileName(f)));
+        var served = Served();
         var xml = Path.Combine(served, "params.xml");
         File.WriteAllText(xml, File.ReadAllText(xml)
             .Replace("<name>カップル1-1,カップル1-2,カップル1-3</name>", "<name>甲,乙</name>")
