@@ -11,7 +11,7 @@ public static class Program
     {
         string scene = args.Length > 0 ? args[0] : "Title";
         string data = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "data");
-        if (!UnityEngine.EngineHost.HasScene(scene) && scene != "Title" && scene != "Opening" && scene != "Play" && scene != "Ending")
+        if (Array.IndexOf(new[] { "Title", "Opening", "Play", "Ending" }, scene) < 0)
         {
             Console.Error.WriteLine("no scene '" + scene + "': Title, Opening, Play or Ending");
             return 2;

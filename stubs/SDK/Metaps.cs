@@ -31,11 +31,6 @@ public static class MetapsPluginAndroid
         if (retrievePoints != null) retrievePoints(points, new Offer { AppName = appName });
     }
 
-    public static void ReportError(string appName)
-    {
-        if (finalizeOfferOnError != null) finalizeOfferOnError(new Offer { AppName = appName });
-    }
-
     /// <summary>A new start of the program: the SDK is not initialised yet.</summary>
     public static void Reset() { initialized = false; }
 }

@@ -20,12 +20,7 @@ namespace UnityEngine
 
         public static string LoadedLevelName { get; private set; }
 
-        /// <summary>Runs every frame after the loop's own work, for host parts such as bodies and clips.</summary>
-        public static event Action<float> FrameStepped;
-
         public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
-
-        public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
         internal static void Register(GameObject go)
         {
@@ -118,30 +113,26 @@ namespace UnityEngine
             var m = Find(target.GetType(), name, args == null ? 0 : args.Length);
             if (m == null) return null;
             var pass = m.GetParameters().Length == 0 ? null : args;
-            object result;
-            try { result = m.Invoke(target, pass); }
+            try { return m.Invoke(target, pass); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
-            if (result is IEnumerator routine && target is MonoBehaviour mb && name != "StartCoroutine")
-            {
-                if (name == "Start" || name == "OnApplicationPause" || name == "Awake") { StartCoroutine(mb, routine, null); return null; }
-            }
-            return result;
         }
 
-        internal static void Send(GameObject go, string name, object[] args, bool inactiveToo)
+        /// <summary>A message: a method that returns an IEnumerator runs as a coroutine, as in Unity.</summary>
+        static void Message(Component c, string name, object[] args)
+        {
+            if (Call(c, name, args) is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, null);
+        }
+
+        internal static void Send(GameObject go, string name, object[] args)
         {
             foreach (var c in go.components.ToList())
-                if (!c.destroyed && Find(c.GetType(), name, args == null ? 0 : args.Length) != null)
-                {
-                    var r = Call(c, name, args);
-                    if (r is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, null);
-                }
+                if (!c.destroyed) Message(c, name, args);
         }
 
         /// <summary>Sends a message to every active behaviour in the scene, as Unity does for application events.</summary>
         public static void Broadcast(string name, params object[] args)
         {
-            foreach (var b in ActiveBehaviours()) Call(b, name, args.Length == 0 ? null : args);
+            foreach (var b in ActiveBehaviours()) Message(b, name, args.Length == 0 ? null : args);
         }
 
         static List<Behaviour> ActiveBehaviours()
@@ -342,14 +333,13 @@ namespace UnityEngine
             {
                 if (b.destroyed || !b.enabledField || !b.go.activeInHierarchy) continue;
                 b.started = true;
-                Call(b, "Start", null);
+                Message(b, "Start", null);
             }
             foreach (var b in ActiveBehaviours().Where(b => b.started))
                 if (!b.destroyed && b.enabledField && b.go.activeInHierarchy) Call(b, "Update", null);
             StepCoroutines();
             Rigidbody2D.StepAll(dt);
             ClipPlayer.StepAll(dt);
-            FrameStepped?.Invoke(dt);
             Input.touches.Clear();
             EndOfFrame();
         }

@@ -70,10 +70,7 @@ namespace UnityEngine
         public override string ToString() { return name; }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-    }
+    public class ScriptableObject : Object { }
 
     public sealed class GameObject : Object
     {
@@ -160,23 +157,9 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
-        {
-            var list = new List<T>();
-            Collect(list, includeInactive);
-            return list.ToArray();
-        }
+        public void SendMessage(string methodName) { EngineHost.Send(this, methodName, null); }
 
-        void Collect<T>(List<T> list, bool includeInactive) where T : class
-        {
-            if (!includeInactive && !activeInHierarchy) return;
-            foreach (var c in components) if (c is T t) list.Add(t);
-            foreach (Transform child in transformField) child.gameObject.Collect(list, includeInactive);
-        }
-
-        public void SendMessage(string methodName) { EngineHost.Send(this, methodName, null, false); }
-
-        public void SendMessage(string methodName, object value) { EngineHost.Send(this, methodName, new[] { value }, false); }
+        public void SendMessage(string methodName, object value) { EngineHost.Send(this, methodName, new[] { value }); }
 
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -309,10 +292,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         public Transform Find(string path)
         {

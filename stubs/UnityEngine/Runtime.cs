@@ -227,20 +227,17 @@ namespace UnityEngine
     {
         /// <summary>Where Log goes; null keeps it quiet. Errors and exceptions always go to standard error.</summary>
         public static TextWriter Out = Environment.GetEnvironmentVariable("GAME_LOG") == "1" ? Console.Error : null;
-        public static readonly List<string> Errors = new List<string>();
 
         public static void Log(object message) { if (Out != null) Out.WriteLine("[log] " + message); }
         public static void LogWarning(object message) { if (Out != null) Out.WriteLine("[warning] " + message); }
 
         public static void LogError(object message)
         {
-            Errors.Add(message + "");
             Console.Error.WriteLine("[error] " + message);
         }
 
         public static void LogException(Exception e)
         {
-            Errors.Add(e.ToString());
             Console.Error.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
         }
     }
