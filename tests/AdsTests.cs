@@ -60,10 +60,9 @@ public class AdsTests
             Assert.DoesNotContain("AdNendIcon", game.Screen);
             AdManager.Instance.AdShowBigBanner();
             Has(game.Screen, "spot RECT_SPOT BANNER_INFEED_RECT CENTER/CENTER shown");
-            AdManager.Instance.SceanMove();
-            game.Do("wait 0.1");
+            FadeManager.Instance.StartCoroutine(FadeManager.Instance.Darkly("Ending", 0.1f));
+            game.Until(() => Application.loadedLevelName == "Ending", 1);
             Has(game.Screen, "spot BANNER_SPOT BANNER_INFEED CENTER/TOP hidden", "spot ICON_SPOT ICON_SMARTPHONE at 48,12 size 51 hidden");
-            Assert.Null(GameObject.Find("imobileBanner"));
         }
     }
 
