@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 
-namespace Main
-{
-}
-
 /// <summary>
 /// アニメーションが終わるとプールに戻るエフェクト
 /// </summary>
