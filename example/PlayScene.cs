@@ -88,7 +88,7 @@ public static partial class Scenes
 
         Add<NendAdIcon>(Obj("AdNendIcon", ads));
         Add<NendAdBanner>(Obj("NendAdBanner", ads));
-        Add<NendAdBanner>(Obj("AdNendBigBanner", ads));
+        Add<NendAdBanner>(Obj("AdNendBigBanner", ads), "automaticDisplay", false);
         object[] Account(string spot) { return Nested("android", Nested("publisherid", "YOUR_PUBLISHER_ID", "mediaid", "YOUR_MEDIA_ID", "spotid", spot), "ios", Nested()); }
         Add<imobileBanner>(Obj("imobileBanner", ads), "account", Account("BANNER_SPOT"), "aoutmaticdisplay", true);
         Add<imobileBigBanner>(Obj("imobileBigBanner", ads), "publisherid", "YOUR_PUBLISHER_ID", "mediaid", "YOUR_MEDIA_ID", "spotid", "RECT_SPOT");
@@ -98,6 +98,8 @@ public static partial class Scenes
         Add<AdWebViewBanner>(Obj("AdWebViewBanner", ads), "automaticDisplay", true, "displayposition", 1);
         Fill(Add<AdWebViewBanner>(Obj("AdWebViewBigBanner", ads)), "bannersize", 1, "displayposition", 2);
         Add<AdWebViewIcon>(Obj("AdWebViewIcon", ads), "os", 1, "AID", 10133, "automaticDisplay", true, "UrlAdWebViewIcon", "http://game-ads.example/fighter/icon.php");
+        Add<AdManager>(Obj("AdManager"), "IconControll", true, "BannerControll", true, "BigBannerControll", true,
+            "TargetIconBaseName", "AdiconBase", "TargetBannerBaseName", "AdBannerBase", "TargetBigBannerBaseName", "AdBigBannerBase");
         if (!play) return;
         Base("EscapeIconBase", 2.4f, -4.4f, 0.8f, 0.8f);
         Add<AdEscapeIcon>(Obj("AdEscapeIcon", ads), "AID", 10133, "automaticDisplay", true, "UrlEscapeIcon", "http://promo.example/ap_icon/escape_icon.php");
@@ -105,8 +107,6 @@ public static partial class Scenes
         Add<imobileAd>(Obj("imobileAd", ads));
         var act = Base("ActWebView", 0, 3.6f, 3.2f, 0.6f);
         Add<ActWebView>(act, "autoVisible", true);
-        Add<AdManager>(Obj("AdManager"), "IconControll", true, "BannerControll", true, "BigBannerControll", true,
-            "TargetIconBaseName", "AdiconBase", "TargetBannerBaseName", "AdBannerBase", "TargetBigBannerBaseName", "AdBigBannerBase");
     }
 
     static FighterContents Row(Transform grid)

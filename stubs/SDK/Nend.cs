@@ -1,17 +1,21 @@
 // Stand-in for the nend ad SDK (NendAdIcon, NendAdBanner): shows nothing real and never pays; it keeps
-// whether the ad was asked to show.
+// whether the ad is shown: from the start when automaticDisplay is set, then as asked.
 using UnityEngine;
 
 public class NendAdIcon : MonoBehaviour
 {
-    public bool Visible { get; private set; } = true;
+    public bool automaticDisplay = true;
+    public bool Visible { get; private set; }
+    void Awake() { Visible = automaticDisplay; }
     public void Show() { Visible = true; }
     public void Hide() { Visible = false; }
 }
 
 public class NendAdBanner : MonoBehaviour
 {
-    public bool Visible { get; private set; } = true;
+    public bool automaticDisplay = true;
+    public bool Visible { get; private set; }
+    void Awake() { Visible = automaticDisplay; }
     public void Show() { Visible = true; }
     public void Hide() { Visible = false; }
 }
