@@ -283,7 +283,7 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
 
-        public string url { get; private set; }
+        readonly string url;
         public bool isDone { get { return task.IsCompleted; } }
         public string error { get; private set; }
         public string text { get; private set; }
