@@ -2,7 +2,7 @@
 // whether the ad is shown: from the start when automaticDisplay is set, then as asked.
 using UnityEngine;
 
-public class NendAdIcon : MonoBehaviour
+public class NendAdView : MonoBehaviour
 {
     public bool automaticDisplay = true;
     public bool Visible { get; private set; }
@@ -11,11 +11,6 @@ public class NendAdIcon : MonoBehaviour
     public void Hide() { Visible = false; }
 }
 
-public class NendAdBanner : MonoBehaviour
-{
-    public bool automaticDisplay = true;
-    public bool Visible { get; private set; }
-    void Awake() { Visible = automaticDisplay; }
-    public void Show() { Visible = true; }
-    public void Hide() { Visible = false; }
-}
+public class NendAdIcon : NendAdView { }
+
+public class NendAdBanner : NendAdView { }
