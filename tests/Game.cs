@@ -47,12 +47,12 @@ public sealed class Game : IDisposable
     public static GameManager Gm { get { return GameManager.Instance; } }
     public static EnemyManager Em { get { return GameManager.Instance.enemy_manager; } }
 
-    /// <summary>Runs frames until the condition holds; fails past the limit.</summary>
-    public Game Until(Func<bool> condition, float seconds = 60)
+    /// <summary>Runs frames until the condition holds; fails past the limit, saying what it waited for.</summary>
+    public Game Until(Func<bool> condition, float seconds = 60, Func<string> waitedFor = null)
     {
         for (float t = 0; !condition(); t += Host.Step)
         {
-            Assert.True(t < seconds, "waited " + seconds + " s in vain");
+            Assert.True(t < seconds, waitedFor != null ? waitedFor() : "waited " + seconds + " s in vain");
             EngineHost.Step(Host.Step);
         }
         return this;
@@ -71,12 +71,7 @@ public sealed class Game : IDisposable
     /// <summary>Runs frames until the screen shows the text.</summary>
     public Game Shows(string text, float seconds = 60)
     {
-        for (float t = 0; !Host.Screen().Contains(text); t += Host.Step)
-        {
-            Assert.True(t < seconds, "no '" + text + "' in " + seconds + " s:\n" + Host.Screen());
-            EngineHost.Step(Host.Step);
-        }
-        return this;
+        return Until(() => Host.Screen().Contains(text), seconds, () => "no '" + text + "' in " + seconds + " s:\n" + Host.Screen());
     }
 
     /// <summary>A saved game: the name, the tutorial done, and the given keys.</summary>
