@@ -42,6 +42,7 @@ public class BaseTextSend {
             yield break;
 
         cache_text = textdata;
+        IsSendStop = false;
 
         if(!textwindow.activeSelf)
             textwindow.SetActive(true);

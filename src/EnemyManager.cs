@@ -112,8 +112,8 @@ public class EnemyManager : MonoBehaviour
     BossUndestroy = PlayerPrefs.GetInt("ボス討伐失敗") == 1;
 
     // Chapters are stored one-based and sections zero-based; a saved chapter past the last entry
-    // would throw on the next line.
-    ChapterNumber = PlayerPrefs.GetInt("章番号", 1);
+    // (saved once the last boss is beaten) is read as the last chapter.
+    ChapterNumber = Math.Min(PlayerPrefs.GetInt("章番号", 1), data.Chapter.Length);
     SectionNumber = PlayerPrefs.GetInt("節番号", 0);
     CommonNowNumber = PlayerPrefs.GetInt("ザコ番号");
 
@@ -166,6 +166,7 @@ public class EnemyManager : MonoBehaviour
         if(!IsDestroy)
         {
           IsDestroy = true;
+          count_ui.BossAwayActive = false;
           StartCoroutine(IBossUnDestroy());
         }
       }

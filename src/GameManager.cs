@@ -72,6 +72,8 @@ public class GameManager : Singleton<GameManager>
 	/// </summary>
 	private bool _fluctuation = false;
 
+	private IEnumerator coin_fluctuation = null;
+
 	private DateTime startup_date = new DateTime();		//起動日時
 
 	private bool adenable = false;							//広告表示
@@ -529,8 +531,9 @@ public class GameManager : Singleton<GameManager>
 		decimal _nowcoinvalue = this.Coin + addcoin;
 		if(_nowcoinvalue < 0) return;
 
-		StopCoroutine(ICoinFluctuation(this.Coin, addcoin));
-		StartCoroutine(ICoinFluctuation(this.Coin, addcoin));
+		if(coin_fluctuation != null) StopCoroutine(coin_fluctuation);
+		coin_fluctuation = ICoinFluctuation(this.Coin, addcoin);
+		StartCoroutine(coin_fluctuation);
 
 		if(addcoin > 0)
 		{

@@ -56,6 +56,7 @@ public class BossTests
             Assert.True(Em.BossUndestroy);
             Has(game.Screen, "HUD/EnemyCount/Retry: button", "HUD/EnemyCount/CommonCount/Count");
             Assert.DoesNotContain("BossTimer/Time", game.Screen);
+            Assert.DoesNotContain("GiveUp", game.Screen);
             game.Beat().Ready();
             Assert.True(Em.BossUndestroy);
             game.Do("click Retry").Until(() => Em.IsBoss, 10);

@@ -7,16 +7,19 @@ public class FighterTests
     [Fact]
     public void RecruitPaysCoinsPlacesFighterAndRevealsNextRow()
     {
-        using (var game = Saved("Play", "総コイン", "30"))
+        using (var game = Saved("Play", "総コイン", "50"))
         {
             game.Ready().Do("click FighterButton");
             Assert.DoesNotContain("Row2/", game.Screen);
             game.Do("click Row1/Button", "wait 0.6");
-            Assert.Equal(10, Gm.Coin);
+            Assert.Equal(30, Gm.Coin);
             Has(game.Screen, "Row1/Button/Label: \"レベルアップ\"", "Row1/Level: \"1\"", "Row1/Cost: \"40\"", "Row2/Name: \"ファイター2\"",
                 "Field/Positions/ファイター1(Clone)01: sprite ファイター1", "HUD/FighterDPS: \"2\"");
             Assert.Equal(1, PlayerPrefs.GetInt("ファイター1_数"));
             Assert.Equal(1, PlayerPrefs.GetInt("ファイター2_解放"));
+            game.Do("click Row1/Button");
+            Assert.Equal(30, Gm.Coin);
+            Assert.Equal(1, PlayerPrefs.GetInt("ファイター1_レベル"));
         }
     }
 

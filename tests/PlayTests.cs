@@ -68,4 +68,17 @@ public class PlayTests
             Assert.True(Gm.Coin > 4);
         }
     }
+
+    [Fact]
+    public void CoinLabelEndsOnTheCoinsHeldWhenCountsOverlap()
+    {
+        using (var game = Saved("Play", "総コイン", "50"))
+        {
+            // This seed makes the first enemy drop four coins of 1, whose count-up is at once.
+            UnityEngine.Random.seed = 5;
+            game.Beat().Do("wait 1.5", "click FighterButton", "click Row1/Button", "click Coin(Clone)", "wait 1");
+            Assert.Equal(31, Gm.Coin);
+            Has(game.Screen, "HUD/CoinLabel: \"31\"");
+        }
+    }
 }

@@ -120,4 +120,14 @@ public class SessionTests
             Assert.Equal(0.3f, AudioController.GetCategory("SE").Volume, 3);
         }
     }
+
+    [Fact]
+    public void StartAfterTheLastBossIsBeatenResumesInTheLastChapter()
+    {
+        using (var game = Saved("Play", "章番号", 3, "ゲームクリア", 1, "中学生編_スタート", 1, "高校生編_スタート", 1, "リア充ボス3_スタート", 1))
+        {
+            game.Ready().Do("click TapBG");
+            Has(game.Screen, "HUD/ChapterLabel: \"高校生編  リア充ボス3\"", "HUD/EnemyLife: \"14\"");
+        }
+    }
 }

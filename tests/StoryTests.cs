@@ -14,6 +14,8 @@ public class StoryTests
             game.Do("click Tap", "wait 5");
             Has(game.Screen, "Opening/TextWindow/Text: \"太郎は普通の学生だった。\"", "Opening/Picture: picture オープニング1");
             game.Do("click Tap").Shows("Opening/Picture: picture オープニング2", 1);
+            game.Shows("Opening/TextWindow/Text: \"周りはリア充ばかりだった。\"", 3).Do("click Tap", "click Tap");
+            game.Shows("Opening/TextWindow/Text: \"太郎は決めた。\"", 6);
             var label = GameObject.Find("TextWindow/Text").GetComponent<UILabel>();
             Assert.Null(label.bitmapFont);
             game.Shows("Opening/Picture: picture オープニング4", 30);

@@ -204,6 +204,9 @@ namespace UIInfo
                 contents_list[number].RequiredCoinLabel = reqcoin;
                 decimal dpstext = fighter_data[number].Power(0) / (decimal)fighter_data[number].Interval;
                 contents_list[number].DpsLabel = dpstext;
+                bool islock = reqcoin > GameManager.Instance.Coin;
+                contents_list[number].IsButtonLockActive = islock;
+                contents_list[number].IsNewIconActive = !islock;
 
                 // Recruiting reveals the next row and saves its unlock key, so fighters open in
                 // data order.
