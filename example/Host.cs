@@ -67,7 +67,7 @@ public sealed class Host : IDisposable
                 return true;
             case "type":
                 var input = Find<UIInput>(arg);
-                if (input != null) input.Submit(rest ?? string.Empty);
+                if (input != null) input.Submit((rest ?? string.Empty).Replace("\\n", "\n"));
                 EngineHost.Step(Step);
                 return true;
             case "slide":
@@ -138,7 +138,8 @@ public sealed class Host : IDisposable
     {
         var go = Target(path);
         if (go == null) return;
-        var hit = Subtree(go).Where(o => o.activeInHierarchy && (o.GetComponent<UIButton>() != null || o.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled || o.GetComponent<BoxCollider>() != null)).LastOrDefault();
+        var hit = Subtree(go).Where(o => o.activeInHierarchy && (o.GetComponent<Collider2D>() is Collider2D c2 ? c2.enabled
+            : o.GetComponent<UIButton>() != null || o.GetComponent<BoxCollider>() != null)).LastOrDefault();
         if (hit == null) { Say("'" + path + "' takes no touch"); return; }
         if (hit != go) output.WriteLine("(the touch went to " + PathOf(hit) + ")");
         hit.SendMessage("OnClick");
@@ -170,6 +171,8 @@ public sealed class Host : IDisposable
                     if (line != null) sb.Append(PathOf(go)).Append(": ").AppendLine(line);
                 }
         foreach (var v in IMobileSdkAdsUnityPlugin.Views) sb.AppendLine(v.ToString());
+        if (GrowthPush.Initialized) sb.AppendLine("push: registered, events " + string.Join(", ", GrowthPush.Events));
+        foreach (var wall in MetapsPluginAndroid.WallsOpened) sb.AppendLine("offer wall: opened " + wall);
         sb.AppendLine("music: " + (AudioController.Music ?? "none"));
         GUI.Drawn.Clear();
         EngineHost.Broadcast("OnGUI");
@@ -181,7 +184,8 @@ public sealed class Host : IDisposable
     {
         switch (c)
         {
-            case UILabel l: return l.text.Length == 0 ? null : "\"" + l.text.Replace("\n", "⏎") + "\"" + (l.alpha < 1 ? " alpha " + l.alpha.ToString("0.00") : "");
+            case UILabel l: return l.text.Length == 0 ? null : "\"" + l.text.Replace("\n", "⏎") + "\"" + (l.alpha < 1 ? " alpha " + l.alpha.ToString("0.00") : "")
+                + (l.bitmapFont != null ? " font " + l.bitmapFont.name : "");
             case UISprite s: return s.spriteName == null && s.fillAmount >= 1 ? null : "sprite " + s.spriteName + (s.fillAmount < 1 ? " fill " + s.fillAmount.ToString("0.00") : "");
             case UITexture t: return t.mainTexture == null ? null : "texture " + t.mainTexture.name + (t.alpha < 1 ? " alpha " + t.alpha.ToString("0.00") : "");
             case UI2DSprite p: return p.sprite2D == null ? null : "picture " + p.sprite2D.name;

@@ -12,7 +12,7 @@ public static partial class Scenes
     }
 
     /// <summary>The menu pages of the Play scene: each page's component stays active, its panel is what opens.</summary>
-    static void Menus(UIManager ui, GameManager gm, Player player, FighterManager fm)
+    static void Menus(UIManager ui, GameManager gm, Player player, FighterManager fm, Metaps metaps)
     {
         var menu = Obj("Menu").transform;
         var infoObj = Obj("Info", menu);
@@ -54,7 +54,7 @@ public static partial class Scenes
         Add<UIGrid>(iconGrid, "maxPerLine", 3);
         var entry = Obj("00", iconGrid.transform);
         var contents = Add<FighterBookContents>(entry, "icon", Nested("fighter", Sprite("Icon", entry.transform, "？"),
-            "question", Label("Question", entry.transform, "？"), "button_lock", Obj("Lock", entry.transform)));
+            "question", Label("Question", entry.transform, "？"), "button_lock", Add<BoxCollider>(Obj("Lock", entry.transform)).gameObject));
         Add<UIButton>(entry).onClick.Add(Call(fbook, "OnFighterIcon", contents));
         Fill(fbook, "scrollview", fbCenter.GetComponent<UIScrollView>(), "contents", contents, "contents_parent", iconGrid,
             "page_obj", new[] { icons, detail },
@@ -138,5 +138,6 @@ public static partial class Scenes
         Button("TutorialButton", buttons, ui, "OnMenu", tutorial);
         Button("Share", buttons, shareInfo, "OnShare");
         Button("ScreenShotShare", buttons, shareInfo, "OnScreenShotShare");
+        Button("OfferWall", buttons, metaps, "MetapStart");
     }
 }

@@ -98,7 +98,7 @@ public static partial class Scenes
         Add<AdWebViewBanner>(Obj("AdWebViewBanner", ads), "automaticDisplay", true, "displayposition", 1);
         Fill(Add<AdWebViewBanner>(Obj("AdWebViewBigBanner", ads)), "bannersize", 1, "displayposition", 2);
         Add<AdWebViewIcon>(Obj("AdWebViewIcon", ads), "os", 1, "AID", 10133, "automaticDisplay", true, "UrlAdWebViewIcon", "http://game-ads.example/fighter/icon.php");
-        Add<AdManager>(Obj("AdManager"), "IconControll", true, "BannerControll", true, "BigBannerControll", true,
+        Add<AdManager>(Obj("AdManager"), "DebugMode", AdDebug, "IconControll", true, "BannerControll", true, "BigBannerControll", true,
             "TargetIconBaseName", "AdiconBase", "TargetBannerBaseName", "AdBannerBase", "TargetBigBannerBaseName", "AdBigBannerBase");
         if (!play) return;
         Base("EscapeIconBase", 2.4f, -4.4f, 0.8f, 0.8f);
@@ -140,7 +140,7 @@ public static partial class Scenes
         var uiObj = Obj("UIManager");
         var ui = Add<UIManager>(uiObj);
         var gm = Add<GameManager>(gmObj);
-        Services();
+        var metaps = Services();
 
         // Battle field
         var field = Obj("Field").transform;
@@ -253,7 +253,7 @@ public static partial class Scenes
             "02", Clip(5f, false, 2.5f, "RoteLeft", 5f, "AnimationCompleted"), "03", Clip(5f, false, 2.5f, "RoteRight", 5f, "AnimationCompleted"));
         var fairy = Add<Fairy>(fairyObj, "anima", flight, "particle", Add<ParticleSystem>(fairyObj), "target", coinTarget, "review", review,
             "coin_parent", coinParent, "rate", new[] { Nested("review", 10f, "coin", 30f, "power", 30f, "speed", 30f), Nested("review", 0f, "coin", 34f, "power", 33f, "speed", 33f) });
-        Button("FairyTap", fairyObj.transform, fairy, "OnFairyTap");
+        Add<UIButton>(fairyObj).onClick.Add(Call(fairy, "OnFairyTap"));
         var chooser = Add<FairyChoose>(Obj("FairyChoose", field), "fairy", fairyObj, "review", review);
 
         var rect = Obj("Rectangle", hud, false);
@@ -272,6 +272,6 @@ public static partial class Scenes
                 "sendlabel", Label("Text", sendlabel.transform)),
             "rectangle_obj", rect, "admovie_obj", movie);
 
-        Menus(ui, gm, player, fm);
+        Menus(ui, gm, player, fm, metaps);
     }
 }

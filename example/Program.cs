@@ -16,6 +16,7 @@ public static class Program
             Console.Error.WriteLine("no scene '" + scene + "': Title, Opening, Play or Ending");
             return 2;
         }
+        Scenes.AdDebug = Environment.GetEnvironmentVariable("AD_DEBUG") == "1";
         using (var host = new Host(data, scene, Console.Out))
         {
             Console.WriteLine("scene " + scene + " loaded; commands: click, type, slide, select, touch, wait, screen, pause, resume, quit");

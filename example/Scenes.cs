@@ -12,6 +12,9 @@ public static partial class Scenes
     /// <summary>The server stand-in's address, for the scenes' address settings.</summary>
     public static string Server = "http://127.0.0.1";
 
+    /// <summary>AdManager's debug overlay, an inspector setting: the start turns it on with AD_DEBUG=1.</summary>
+    public static bool AdDebug;
+
     public static void Register()
     {
         EngineHost.RegisterScene("Title", Title);
@@ -42,10 +45,10 @@ public static partial class Scenes
         return Fill(new BaseTextSend(), "textwindow", window, "text_label", Label("Text", window.transform));
     }
 
-    static void Services()
+    static Metaps Services()
     {
         Add<GPush>(Obj("GPush"));
-        Add<Metaps>(Obj("Metaps"), "applicationId", "YOUR_METAPS_ID");
+        return Add<Metaps>(Obj("Metaps"), "applicationId", "YOUR_METAPS_ID");
     }
 
     static void Title()

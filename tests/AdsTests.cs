@@ -81,16 +81,13 @@ public class AdsTests
     [Fact]
     public void PushRegistersAndOfferWallOpensOnceStartedAndPointsAddUp()
     {
-        using (var game = new Game())
+        using (var game = Saved("Play"))
         {
-            var metaps = GameObject.Find("Metaps").GetComponent<Metaps>();
-            metaps.MetapStart();
-            Assert.Empty(MetapsPluginAndroid.WallsOpened);
-            game.Do("wait 0.1");
-            Assert.True(GrowthPush.Initialized);
-            Assert.Contains("Launch", GrowthPush.Events);
-            metaps.MetapStart();
-            Assert.Single(MetapsPluginAndroid.WallsOpened);
+            game.Do("click OfferWall");
+            Assert.DoesNotContain("offer wall:", game.Screen);
+            Has(game.Screen, "push: registered, events Launch");
+            game.Do("click OfferWall");
+            Has(game.Screen, "offer wall: opened testEndUserId/testScenario");
             MetapsPluginAndroid.ReportPoints(30, "app");
             MetapsPluginAndroid.ReportPoints(20, "app");
             Assert.Equal(20, PlayerPrefs.GetInt("AppGetMoney"));

@@ -69,7 +69,7 @@ public class MenuTests
             Assert.Equal(1, PlayerPrefs.GetInt("チュートリアル"));
             Assert.DoesNotContain("TutorialInfo/Panel", game.Screen);
             game.Do("click TutorialButton");
-            Has(game.Screen, "TutorialInfo/Panel/TutorialClose: button");
+            Has(game.Screen, "TutorialInfo/Panel/TutorialClose: button", "TutorialPages: page Page1");
             Assert.DoesNotContain("TutorialStart", game.Screen);
         }
     }
@@ -98,6 +98,8 @@ public class MenuTests
             Has(game.Screen, "PictureBookInfo/Panel/Pages: page Index");
             game.Do("click FighterBookButton");
             Has(game.Screen, "Pages: page FighterBookPage", "FighterIcons/00/Icon: sprite アイコン(非リア友)01", "FighterIcons/01/Icon: sprite ？");
+            game.Do("click FighterIcons/01");
+            Assert.DoesNotContain("FighterPages: page Detail", game.Screen);
             game.Do("click FighterIcons/00");
             Has(game.Screen, "FighterPages: page Detail", "Detail/Picture: picture ファイター1", "Detail/Name: \"ファイター1\"", "Detail/Description: \"最初の仲間。\"");
             game.Do("click ChangeTexture");

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -19,12 +20,13 @@ public class SessionTests
             var fairy = GameObject.Find("Fairy").GetComponent<Fairy>();
             int choice = (int)typeof(Fairy).GetField("choose_number", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fairy);
             var coins = Gm.Coin;
-            game.Do("click FairyTap", "wait 0.1");
+            game.Do("click Fairy 3", "wait 0.1");
             var screen = game.Screen;
+            var paid = EngineHost.All<Coin>().Where(c => c.gameObject.activeSelf).Sum(c => c.Value);
             switch (choice)
             {
                 case 0: Has(screen, "HUD/Review/Text"); break;
-                case 1: Has(screen, "HUD/FairyMessage/Text: \"ホッホッホッホッホッホ⏎わしは非リア充の妖精じゃ。⏎太郎に"); break;
+                case 1: Has(screen, "HUD/FairyMessage/Text: \"ホッホッホッホッホッホ⏎わしは非リア充の妖精じゃ。⏎太郎に" + paid + "円やろう〜\""); break;
                 case 2: Has(screen, "HUD/PowerUp/Logo: \"タップ攻撃1.5倍\""); break;
                 default: Has(screen, "HUD/PowerUp/Logo: \"攻撃スピード倍速\""); break;
             }

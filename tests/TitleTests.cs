@@ -10,7 +10,7 @@ public class TitleTests
         {
             game.Do("wait 1", "click Start");
             Game.Has(game.Screen, "InputScreen/Entry/NameInput", "music: タイトル");
-            game.Do("type NameInput 太\n郎", "click Yes", "wait 1.5");
+            game.Do("type NameInput 太\\n郎", "click Yes", "wait 1.5");
             Assert.Equal("太郎", PlayerPrefs.GetString("ユーザー名"));
             Game.Has(game.Screen, "Opening/TextWindow/Text: \"太郎は");
             game.Do("wait 40");

@@ -89,7 +89,12 @@ public class UIScrollBar : UISlider { }
 
 public class UIScrollView : MonoBehaviour
 {
-    public void ResetPosition() { }
+    /// <summary>Brings the view back to its start: a UICenterOnChild on it centres on its first child.</summary>
+    public void ResetPosition()
+    {
+        var center = GetComponent<UICenterOnChild>();
+        if (center != null) center.CenterOn(transform.Cast<Transform>().FirstOrDefault());
+    }
 }
 
 /// <summary>Lays out its active children in name order, a row of maxPerLine at a time.</summary>

@@ -32,5 +32,5 @@ public static class MetapsPluginAndroid
     }
 
     /// <summary>A new start of the program: the SDK is not initialised yet.</summary>
-    public static void Reset() { initialized = false; }
+    public static void Reset() { initialized = false; WallsOpened.Clear(); }
 }
