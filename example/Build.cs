@@ -23,11 +23,6 @@ public static class Build
         return Fill(go.AddComponent<T>(), pairs);
     }
 
-    public static T Add<T>(string name, Transform parent, params object[] pairs) where T : Component
-    {
-        return Add<T>(Obj(name, parent), pairs);
-    }
-
     /// <summary>Sets fields from name, value pairs; a value for a [Serializable] class field is its own pairs.</summary>
     public static T Fill<T>(T target, params object[] pairs)
     {

@@ -61,7 +61,6 @@ public static partial class Scenes
 
         var root = Obj("Title").transform;
         var title = Add<TitleManager>(root.gameObject);
-        Label("Logo", root, "タップファイター");
         Button("Start", root, title, "OnStart");
 
         var input = Obj("InputScreen", root, false).transform;

@@ -14,7 +14,7 @@ public class AdsTests
         {
             Assert.Equal("adon", PlayerPrefs.GetString("adEnable"));
             Assert.Equal("appp", PlayerPrefs.GetString("WallMode"));
-            Assert.Equal("market://details?id=com.example.tapfighter", PlayerPrefs.GetString("reviewurl"));
+            Assert.Equal("market://details?id=com.example.game", PlayerPrefs.GetString("reviewurl"));
             Assert.Equal("100", PlayerPrefs.GetString("GiftCoin"));
             var env = Path.Combine(served, "env_a.xml");
             File.WriteAllText(env, File.ReadAllText(env).Replace("<wallmode>appp", "<wallmode>imobile"));

@@ -80,9 +80,9 @@ public class MenuTests
         using (var game = Saved("Play"))
         {
             game.Ready();
-            Assert.Equal("リア充に天誅！ #タップファイター", ((UIInfo.ShareInfo)Object.FindObjectOfType(typeof(UIInfo.ShareInfo))).ShareText);
+            Assert.Equal("リア充に天誅！", ((UIInfo.ShareInfo)Object.FindObjectOfType(typeof(UIInfo.ShareInfo))).ShareText);
             game.Do("click ScreenShotShare", "wait 0.2");
-            Has(game.Screen, "ShareInfo/Panel/ScreenShot: texture screenshot.png", "ShareInfo/Panel/ShareText: input \"リア充に天誅！ #タップファイター\"", "ShareInfo/Panel/AndroidShare: button");
+            Has(game.Screen, "ShareInfo/Panel/ScreenShot: texture screenshot.png", "ShareInfo/Panel/ShareText: input \"リア充に天誅！\"", "ShareInfo/Panel/AndroidShare: button");
             Assert.True(File.Exists(Path.Combine(game.Data, "screenshot.png")));
             game.Do("click ShareClose", "click Share");
             Has(game.Screen, "ShareInfo/Panel/ScreenShot: texture screenshot.png");

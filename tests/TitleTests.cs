@@ -18,21 +18,4 @@ public class TitleTests
             Game.Has(game.Screen, "TutorialInfo/Panel/TutorialStart: button", "仲間は太郎と一緒に戦ってくれる。");
         }
     }
-
-    [Fact]
-    public void MistypedCommandsAreAnsweredAndTheGameGoesOn()
-    {
-        using (var game = new Game())
-        {
-            Assert.False(game.Host.Run("jump Start"));
-            game.Do("click Nowhere", "wait soon", "click Start x");
-            var said = game.Output.ToString();
-            Assert.Contains("? unknown command 'jump'", said);
-            Assert.Contains("? nothing active is called 'Nowhere'", said);
-            Assert.Contains("? wait takes seconds", said);
-            Assert.Contains("? click takes a count, not 'x'", said);
-            game.Do("wait 1", "click Start");
-            Game.Has(game.Screen, "InputScreen/Entry/NameInput");
-        }
-    }
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int width = 40, height = 40;
+    public int width = 40;
 
     public float alpha
     {
@@ -51,7 +51,6 @@ public class UITexture : UIWidget
     {
         if (mainTexture == null) return;
         width = mainTexture.width;
-        height = mainTexture.height;
     }
 }
 

@@ -1,5 +1,5 @@
-// Stand-in for the audio toolkit's AudioController: no sound is played; it records the music, the last
-// sounds and the category volumes, for the host to print.
+// Stand-in for the audio toolkit's AudioController: no sound is played; it keeps the music now playing
+// and the category volumes.
 using System.Collections.Generic;
 
 public class AudioCategory
@@ -12,9 +12,8 @@ public static class AudioController
     static readonly Dictionary<string, AudioCategory> categories = new Dictionary<string, AudioCategory>();
 
     public static string Music { get; private set; }
-    public static readonly List<string> Played = new List<string>();
 
-    public static void Play(string audioID) { Played.Add(audioID); }
+    public static void Play(string audioID) { }
 
     public static void PlayMusic(string audioID) { Music = audioID; }
 

@@ -1,5 +1,5 @@
 // Stand-in for the i-mobile ad SDK (IMobileSdkAdsUnityPlugin, IMobileIconParams): shows nothing real
-// and never pays; it records the spots registered and the views shown where, for the host to print.
+// and never pays; it keeps each view that a spot shows, where it stands and whether it is visible.
 using System.Collections.Generic;
 
 public class IMobileIconParams
@@ -24,12 +24,10 @@ public static class IMobileSdkAdsUnityPlugin
         public override string ToString() { return "imobile view " + id + " spot " + spot + " " + place + (visible ? " shown" : " hidden"); }
     }
 
-    public static readonly List<string> Spots = new List<string>();
     public static readonly List<View> Views = new List<View>();
-    public static readonly List<string> Observers = new List<string>();
 
-    public static void registerInline(string publisherid, string mediaid, string spotid) { Spots.Add("inline " + spotid); }
-    public static void registerFullScreen(string publisherid, string mediaid, string spotid) { Spots.Add("fullscreen " + spotid); }
+    public static void registerInline(string publisherid, string mediaid, string spotid) { }
+    public static void registerFullScreen(string publisherid, string mediaid, string spotid) { }
     public static void start(string spotid) { }
 
     public static void show(string spotid) { Add(spotid, "full screen"); }
@@ -57,6 +55,6 @@ public static class IMobileSdkAdsUnityPlugin
         if (v != null) v.visible = visible;
     }
 
-    public static void addObserver(string name) { Observers.Add(name); }
-    public static void removeObserver(string name) { Observers.Remove(name); }
+    public static void addObserver(string name) { }
+    public static void removeObserver(string name) { }
 }

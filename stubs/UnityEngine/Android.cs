@@ -1,5 +1,6 @@
 // Stand-in for Unity's Android bridge (AndroidJavaClass, AndroidJavaObject, AndroidJNI) and the device
-// behind it: no Java runs; calls are recorded, and the display answers fixed metrics.
+// behind it: no Java runs; calls are recorded, and the display answers fixed metrics. It also holds the
+// empty UnityEngine.UI namespace that EndingManager imports.
 using System;
 using System.Collections.Generic;
 

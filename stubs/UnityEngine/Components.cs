@@ -265,9 +265,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class WWWForm
@@ -288,7 +287,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public string text { get; private set; }
 
-        public WWW(string url) : this(url, null) { }
 
         public WWW(string url, WWWForm form)
         {

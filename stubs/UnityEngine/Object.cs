@@ -82,7 +82,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -192,17 +191,12 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
         public Collider2D collider2D { get { return go.collider2D; } }
         public Renderer renderer { get { return go.renderer; } }
-        public Animation animation { get { return go.animation; } }
     }
 
     public class Behaviour : Component

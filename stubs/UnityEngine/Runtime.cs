@@ -111,7 +111,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void SetInt(string key, int value) { Put(key, value); }
         public static void SetFloat(string key, float value) { Put(key, new FloatBox(value)); }
