@@ -43,6 +43,7 @@ public class BaseTextSend {
 
         cache_text = textdata;
         IsSendStop = false;
+        text_label.text = string.Empty;
 
         if(!textwindow.activeSelf)
             textwindow.SetActive(true);

@@ -144,6 +144,9 @@ public class BossBook : MonoBehaviour {
             section_list[i].NumberLabel = (i + 1).ToString();
             section_list[i].TitleLabel = clear ? section_data[i].Name : "？？？？";
         }
+        for (int i = section_data.Length; i < section_list.Count; i++) {
+            section_list[i].TitleLabel = "？？？？";
+        }
 
         // Advances one page. There is no upper bound here, so repeated selects can run past the
         // page list.

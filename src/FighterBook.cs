@@ -128,8 +128,6 @@ public class FighterBook : MonoBehaviour {
     }
 
     public void Close() {
-        AudioController.Play("キャンセル");
-
         OnBackPage();
     }
 

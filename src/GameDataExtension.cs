@@ -5,6 +5,7 @@ using System.Linq;
 using System;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Loads the static GameSetting asset, overwrites its fighter and enemy values from the XML
@@ -45,7 +46,7 @@ public class GameDataExtension
 			strb.Append("------->読み込み成功");
 			Debug.Log(strb.ToString());
 		}
-		catch (System.Xml.XmlException e) {
+		catch (System.Exception e) {
 			StringBuilder strb = new StringBuilder ();
 			strb.AppendLine (e.Message);
 			strb.Append(Path.GetFileName(path));
@@ -311,7 +312,7 @@ public class GameDataExtension
 		// become zero.
 		string text = Replace (param.SelectNodes (tag) [0].InnerText);
 		decimal num;
-		decimal.TryParse (text, out num);
+		decimal.TryParse (text, NumberStyles.Number, CultureInfo.InvariantCulture, out num);
 		return num;
 	}
 
@@ -319,7 +320,7 @@ public class GameDataExtension
 	{
 		string text = Replace (param.SelectNodes (tag) [0].InnerText);
 		float num;
-		float.TryParse (text, out num);
+		float.TryParse (text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out num);
 		return num;
 	}
 
@@ -343,7 +344,7 @@ public class GameDataExtension
 		string[] texts = Replace (param.SelectNodes (tag) [0].InnerText).Split (',');
 		decimal[] nums = new decimal[texts.Length];
 		for (int i = 0; i < texts.Length; i++) {
-			decimal.TryParse(texts[i], out nums[i]);
+			decimal.TryParse(texts[i], NumberStyles.Number, CultureInfo.InvariantCulture, out nums[i]);
 		}
 		return nums;
 	}
@@ -353,7 +354,7 @@ public class GameDataExtension
 		string[] texts = Replace (param.SelectNodes (tag) [0].InnerText).Split (',');
 		float[] nums = new float[texts.Length];
 		for (int i = 0; i < texts.Length; i++) {
-			float.TryParse(texts[i], out nums[i]);
+			float.TryParse(texts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out nums[i]);
 		}
 		return nums;
 	}

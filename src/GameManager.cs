@@ -988,6 +988,8 @@ public class GameManager : Singleton<GameManager>
 		{
 			AudioController.Play("キャンセル");
 		}
+
+		admovie_obj.SetActive(false);
 	}
 	#endregion
 }

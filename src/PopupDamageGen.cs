@@ -104,12 +104,12 @@ public class PopupDamageGen : BaseObject
 			texts[0].LocalPosition += Vector3.up * Time.deltaTime * dist;
 			float d = Vector3.Distance(p2, texts[0].LocalPosition);
 
+			// 時間監視
+			diff = Time.timeSinceLevelLoad - starttime;
+
 			// ターゲットまでの距離が残っていたら
 			if((d / dist) >= 0.35f)
 			{
-				// 時間監視
-				diff = Time.timeSinceLevelLoad - starttime;
-
 				// アルファを0.0にしていく
 				for(int a = 0; a < texts.Count; a++)
 				{

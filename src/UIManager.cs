@@ -58,11 +58,8 @@ public class UIManager : Singleton<UIManager>
     /// </summary>
     public void OnMenu(BaseUIInfo selectinfo)
     {
-        // Settings and tutorial don't switch on the shared close button.
-        if (selectinfo != setting && selectinfo != tutorial)
-        {
-            info.IsCloseButtonActive = true;
-        }
+        // Settings and tutorial have close buttons of their own; the shared one shows for the other pages.
+        info.IsCloseButtonActive = selectinfo != setting && selectinfo != tutorial;
 
         if (infoobj != null)
         {

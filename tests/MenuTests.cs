@@ -19,6 +19,10 @@ public class MenuTests
             game.Do("click RectangleClose");
             Has(game.Screen, "Ads/AdNendBigBanner: nend banner hidden", "Ads/AdNendIcon: nend icon shown");
             Assert.DoesNotContain("HUD/Rectangle/", game.Screen);
+            game.Do("click FighterButton", "click SettingButton");
+            Assert.DoesNotContain("Menu/InfoClose", game.Screen);
+            game.Do("click SettingClose");
+            Assert.DoesNotContain("Menu/InfoClose", game.Screen);
         }
     }
 

@@ -39,6 +39,17 @@ public class PlayTests
     }
 
     [Fact]
+    public void WithoutTheParameterFileTheAssetServesAndTheStartGoesOn()
+    {
+        using (var game = new Game("Play", Served("params.xml"), "ユーザー名", "太郎", "チュートリアル", 1))
+        {
+            game.Ready();
+            Has(game.Screen, "HUD/EnemyName: \"カップル1-1\"");
+            Assert.True(PlayerPrefs.HasKey("起動日"));
+        }
+    }
+
+    [Fact]
     public void TapDealsPowerTimesBoostCountsAndShowsDamage()
     {
         using (var game = Saved("Play"))
@@ -50,6 +61,11 @@ public class PlayTests
             Gm.PowerUp();
             game.Do("click TapBG", "click TapBG");
             Has(game.Screen, "HUD/EnemyLife: \"1\"", "HUD/PowerUp/Logo: \"タップ攻撃1.5倍\"");
+            // A long frame while the numbers rise still ends them.
+            game.Do("wait 0.5");
+            EngineHost.Step(0.7f);
+            game.Do("wait 0.1");
+            Assert.DoesNotContain("DamagePopup/Letter", game.Screen);
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -34,25 +35,36 @@ public class RulesTests
     }
 
     [Fact]
-    public void ParameterListsStopAtTheShortestAndMissingNumbersBecomeZero()
+    public void ParameterListsStopAtTheShortestAndNumbersReadAlikeOnEveryLocale()
     {
         var served = Served();
         var xml = Path.Combine(served, "params.xml");
         File.WriteAllText(xml, File.ReadAllText(xml)
             .Replace("<name>カップル1-1,カップル1-2,カップル1-3</name>", "<name>甲,乙</name>")
             .Replace("<life>5,8,11</life>", "<life>6,x,1,2</life>")
+            .Replace("<fighter1><interval>2</interval>", "<fighter1><interval>0.5</interval>")
             .Replace("<requiredcoin>20,40,80</requiredcoin>", "<requiredcoin>21</requiredcoin>"));
-        using (var game = new Game("Play", served, "ユーザー名", "太郎", "チュートリアル", 1))
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
         {
-            game.Ready();
-            var commons = GameDataExtension.Data.EnemyDatas.Chapter[0].Section[0].Commons;
-            Assert.Equal(new[] { "甲", "乙", "カップル1-3" }, commons.Select(c => c.Name));
-            Assert.Equal(new[] { 6m, 0m, 11m }, commons.Select(c => c.Life));
-            var fighter = GameDataExtension.Data.FiterDatas.Datas[1];
-            Assert.Equal(21m, fighter.RequiredCoin(0));
-            Assert.Equal(40m, fighter.RequiredCoin(1));
-            Assert.Equal("太郎", GameDataExtension.Data.FiterDatas.Datas[0].Name);
-            Assert.Equal("デート中のリア充。\n第1話のボス。", GameDataExtension.Data.EnemyDatas.Chapter[0].Section[0].Bosss.Description);
+            using (var game = new Game("Play", served, "ユーザー名", "太郎", "チュートリアル", 1))
+            {
+                game.Ready();
+                var commons = GameDataExtension.Data.EnemyDatas.Chapter[0].Section[0].Commons;
+                Assert.Equal(new[] { "甲", "乙", "カップル1-3" }, commons.Select(c => c.Name));
+                Assert.Equal(new[] { 6m, 1m, 11m }, commons.Select(c => c.Life));
+                var fighter = GameDataExtension.Data.FiterDatas.Datas[1];
+                Assert.Equal(0.5f, fighter.Interval);
+                Assert.Equal(21m, fighter.RequiredCoin(0));
+                Assert.Equal(40m, fighter.RequiredCoin(1));
+                Assert.Equal("太郎", GameDataExtension.Data.FiterDatas.Datas[0].Name);
+                Assert.Equal("デート中のリア充。\n第1話のボス。", GameDataExtension.Data.EnemyDatas.Chapter[0].Section[0].Bosss.Description);
+            }
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Data
 {
@@ -331,7 +332,7 @@ namespace Data
 				get
 				{
 					decimal _result = 1;
-					decimal.TryParse(体力, out _result);
+					if(!decimal.TryParse(体力, NumberStyles.Number, CultureInfo.InvariantCulture, out _result)) _result = 1;
 					return _result;
 				}
 			}
@@ -344,7 +345,7 @@ namespace Data
 				get
 				{
 					decimal _result = 0;
-					decimal.TryParse(取得コイン, out _result);
+					decimal.TryParse(取得コイン, NumberStyles.Number, CultureInfo.InvariantCulture, out _result);
 					return _result;
 				}
 			}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace Data
 {
@@ -127,7 +128,7 @@ namespace Data
 			{
 				// number is a 0-based index into the level list and must be within its length.
 				decimal _result = 1;
-				decimal.TryParse(レベル[number].攻撃力, out _result);
+				if(!decimal.TryParse(レベル[number].攻撃力, NumberStyles.Number, CultureInfo.InvariantCulture, out _result)) _result = 1;
 				return _result;
 			}
 
@@ -147,7 +148,7 @@ namespace Data
 			public decimal RequiredCoin(int number)
 			{
 				decimal _result = 1;
-				decimal.TryParse(レベル[number].必須コイン, out _result);
+				if(!decimal.TryParse(レベル[number].必須コイン, NumberStyles.Number, CultureInfo.InvariantCulture, out _result)) _result = 1;
 				return _result;
 			}
 

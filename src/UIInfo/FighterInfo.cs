@@ -203,7 +203,7 @@ namespace UIInfo
                 decimal reqcoin = fighter_data[number].RequiredCoin(1);
                 contents_list[number].RequiredCoinLabel = reqcoin;
                 decimal dpstext = fighter_data[number].Power(0) / (decimal)fighter_data[number].Interval;
-                contents_list[number].DpsLabel = dpstext;
+                contents_list[number].DpsLabel = decimal.Ceiling(dpstext);
                 bool islock = reqcoin > GameManager.Instance.Coin;
                 contents_list[number].IsButtonLockActive = islock;
                 contents_list[number].IsNewIconActive = !islock;
@@ -241,7 +241,7 @@ namespace UIInfo
 
                 decimal dpsvalue = fighter_data[number].Power(level > max ? max : level - 1);
                 dpsvalue = dpsvalue / (decimal)fighter_data[number].Interval;
-                contents.DpsLabel = dpsvalue;
+                contents.DpsLabel = decimal.Ceiling(dpsvalue);
 
                 bool islocktrue = (contents.RequiredCoinLabel > GameManager.Instance.Coin) || level > max;
                 contents.IsButtonLockActive = islocktrue;
