@@ -80,7 +80,6 @@ public static partial class Scenes
         }
         Base("AdiconBase", -2.4f, 4.4f, 0.8f, 0.8f);
         Base("AdiconBase2", -1.6f, 4.4f, 0.8f, 0.8f);
-        Base("AdiconBase3", -1.6f, 4.4f, 0.8f, 0.8f);
         Base("AdBannerBase", 0, -4.7f, 3.2f, 0.5f);
         Base("AdBigBannerBase", 0, 0, 3f, 2.5f);
         var more = Base("MoreApp", 2.4f, 4.4f, 0.8f, 0.8f);

@@ -46,15 +46,14 @@ public class AdEscapeIcon : MonoBehaviour {
 		if(GameObject.Find("EscapeIconwebviewobject") == null)
 		{
 			Debug.Log("EscapeIcon==DispStart");
-			// This appends to the public field, so only the first call builds a clean URL.
-			UrlEscapeIcon = UrlEscapeIcon + "?aid=" + AID + "&iconsize=" + iconsize_y;
-			Debug.Log("UrlEscapeIcon==" + UrlEscapeIcon);
+			string url = UrlEscapeIcon + "?aid=" + AID + "&iconsize=" + iconsize_y;
+			Debug.Log("UrlEscapeIcon==" + url);
 			EscapeIcon = (new GameObject("EscapeIconwebviewobject")).AddComponent<WebViewObject>();
 			EscapeIcon.Init((msg) => {
 				Debug.Log(string.Format("CallFromJS[{0}]", msg));
 			});
 			
-			EscapeIcon.LoadURL(UrlEscapeIcon);
+			EscapeIcon.LoadURL(url);
 
 			// The margins are left, top, right and bottom, so the web view covers the base
 			// object's screen rectangle.
@@ -72,17 +71,16 @@ public class AdEscapeIcon : MonoBehaviour {
 
 	public void VisibilityOff()
 	{
-		// This throws if no web view was created, for example when the base object was not found.
-		EscapeIcon.SetVisibility(false);
+		if(EscapeIcon != null) EscapeIcon.SetVisibility(false);
 	}
 
 	public void VisibilityOn()
 	{
-		EscapeIcon.SetVisibility(true);
+		if(EscapeIcon != null) EscapeIcon.SetVisibility(true);
 	}
 
 	public void iconDestory()
 	{
-		Destroy(GameObject.Find("webViewObjectIcon"));
+		Destroy(GameObject.Find("EscapeIconwebviewobject"));
 	}
 }

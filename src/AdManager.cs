@@ -361,14 +361,16 @@ public class AdManager : Singleton<AdManager>
                     Debug.Log("AdManager__ImobileIconOn");
                     break;
                 case "webview":
-                    // The webview, rand and default branches all tag TargetIconBase, which stays
-                    // null if the named base was not found.
+                    // The webview, rand and default branches all tag TargetIconBase, and do nothing
+                    // when the named base was not found.
+                    if (TargetIconBase == null) break;
                     TargetIconBase.tag = "webicon";
                   	adwebviewicon = GameObject.Find("AdWebViewIcon").GetComponent<AdWebViewIcon>();
                     adwebviewicon.WebIconDisp(TargetIconBaseName);
                     	Debug.Log("AdManager__WebIconOn");
                     break;
                 case "rand":
+                        if (TargetIconBase == null) break;
                         // The int overload excludes the upper bound, so 0, 1 and 2 each occur with
                         // equal chance.
                         int randAD = Random.Range(0, 3);
@@ -397,6 +399,7 @@ public class AdManager : Singleton<AdManager>
                     break;
                 default:
                     // An unknown mode is treated as nend.
+                    if (TargetIconBase == null) break;
                     TargetIconBase.tag = "Adicon2";
                     Debug.Log("AdManager__NendIconOn");
                     break;
@@ -417,7 +420,7 @@ public class AdManager : Singleton<AdManager>
     {
         if (AdFlg)
         {
-            if (BannerControll)
+            if (BannerControll && BannerOnFlg)
             {
                 switch (BannerMode)
                 {
@@ -453,9 +456,7 @@ public class AdManager : Singleton<AdManager>
                         imobileBigBanner.show();
                         break;
                     case "webview":
-                        // In webview mode the nend big banner object was destroyed during setup,
-                        // yet this still calls it.
-                        nendbigbanner.Show();
+                        adwebviewbigbanner.VisibilityOn();
                         break;
                     default:
                         break;
@@ -487,7 +488,10 @@ public class AdManager : Singleton<AdManager>
                         break;
                     case "webview":
                         nendadicon.Show();
-                        adwebviewicon.VisibilityOn();
+                        if (adwebviewicon != null)
+                        {
+                            adwebviewicon.VisibilityOn();
+                        }
                         break;
                     default:
                         break;
@@ -502,7 +506,7 @@ public class AdManager : Singleton<AdManager>
     {
         if (AdFlg)
         {
-            if (BannerControll)
+            if (BannerControll && BannerOnFlg)
             {
                 Debug.Log("BannerMode == " + BannerMode);
                 switch (BannerMode)
@@ -523,8 +527,8 @@ public class AdManager : Singleton<AdManager>
     }
 
     /// <summary>
-    /// Uses the title screen's own mode key; it can differ from BannerMode while acting on the same
-    /// banner objects.
+    /// Uses the title screen's own mode key; it can differ from BannerMode, which prepared the banner
+    /// objects, so a banner that BannerMode did not prepare or has destroyed is left alone.
     /// </summary>
     public void TitleAdHideBanner()
     {
@@ -536,12 +540,18 @@ public class AdManager : Singleton<AdManager>
                 switch (TitleBannerMode)
                 {
                     case "nend":
-                        nendadbanner.Hide();
+                        if (nendadbanner)
+                        {
+                            nendadbanner.Hide();
+                        }
                         break;
                     case "imobile":
                         break;
                     case "webview":
-                        adwebviewbanner.VisibilityOff();
+                        if (adwebviewbanner)
+                        {
+                            adwebviewbanner.VisibilityOff();
+                        }
                         break;
                     default:
                         break;
@@ -563,12 +573,18 @@ public class AdManager : Singleton<AdManager>
                 switch (ResultBannerMode)
                 {
                     case "nend":
-                        nendadbanner.Hide();
+                        if (nendadbanner)
+                        {
+                            nendadbanner.Hide();
+                        }
                         break;
                     case "imobile":
                         break;
                     case "webview":
-                        adwebviewbanner.VisibilityOff();
+                        if (adwebviewbanner)
+                        {
+                            adwebviewbanner.VisibilityOff();
+                        }
                         break;
                     default:
                         break;
@@ -591,12 +607,9 @@ public class AdManager : Singleton<AdManager>
                         break;
                     case "imobile":
                         imobileBigBanner.hide();
-                        // The i-mobile big banner is destroyed after hiding, so a later show in
-                        // this mode has no object to use.
-                        Destroy(GameObject.Find("imobileBigBanner"));
                         break;
                     case "webview":
-                        nendbigbanner.Hide();
+                        adwebviewbigbanner.VisibilityOff();
                         break;
                     default:
                         break;
@@ -625,7 +638,10 @@ public class AdManager : Singleton<AdManager>
                         break;
                     case "webview":
                         nendadicon.Hide();
-                        adwebviewicon.VisibilityOff();
+                        if (adwebviewicon != null)
+                        {
+                            adwebviewicon.VisibilityOff();
+                        }
                         break;
                     default:
                         break;
@@ -643,8 +659,8 @@ public class AdManager : Singleton<AdManager>
     {
         Debug.Log("SceanMove");
 
-        // Every check here keys off BannerMode, even for the big banner and icon. The first block
-        // runs whether or not ads are enabled.
+        // Each block keys off its own slot's mode. The first block runs whether or not ads are
+        // enabled.
         if (PlayerPrefs.GetString("BannerMode") == "imobile")
         {
             if (GameObject.Find("imobileBanner"))
@@ -658,7 +674,7 @@ public class AdManager : Singleton<AdManager>
         }
         if (AdFlg)
         {
-            if (PlayerPrefs.GetString("BannerMode") == "imobile")
+            if (PlayerPrefs.GetString("BigBannerMode") == "imobile")
             {
                 if (GameObject.Find("imobileBigBanner"))
                 {
@@ -667,7 +683,7 @@ public class AdManager : Singleton<AdManager>
                     Destroy(GameObject.Find("imobileBigBanner"));
                 }
             }
-            if (PlayerPrefs.GetString("BannerMode") == "imobile")
+            if (PlayerPrefs.GetString("IconadMode") == "imobile")
             {
                 if (GameObject.Find("imobileIcon"))
                 {

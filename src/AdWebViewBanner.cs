@@ -33,7 +33,7 @@ public class AdWebViewBanner : MonoBehaviour {
 
 	public void WebViewBannerDisp(string TargetBannerBaseName){
 		if(PlayerPrefs.GetString("adEnable")=="adon"){
-			if(PlayerPrefs.GetString("BannerMode")!="webview"){
+			if(PlayerPrefs.GetString(this.gameObject.name.Contains("AdWebViewBigBanner") ? "BigBannerMode" : "BannerMode")!="webview"){
 			this.gameObject.SetActive(false);
 				return;
 			}
@@ -50,6 +50,7 @@ public class AdWebViewBanner : MonoBehaviour {
 			AdWebViewBannerBase = GameObject.Find(TargetBannerBaseName);
 		}else{
 			Debug.Log("AdWebViewBanner"+TargetBannerBaseName+" == NotFound");
+			return;
 		}
 		top = (int)(Screen.height-(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*100*0.5f*WebDpiRatio));
 		left = (int)((Screen.width-(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*100*0.5f*WebDpiRatio))*0.5f);
@@ -85,8 +86,8 @@ public class AdWebViewBanner : MonoBehaviour {
 			case DisplayPosition.Custom:
 				left = (int)Camera.main.WorldToScreenPoint(new Vector3(AdWebViewBannerBase.renderer.bounds.min.x,0,0)).x;
 				top = (int)(Screen.height-(Camera.main.WorldToScreenPoint(new Vector3(0,AdWebViewBannerBase.renderer.bounds.max.y,0)).y));
-				right = Screen.width - (left + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*0.5*WebDpiRatio));
-				bottom = Screen.height - (top + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*0.5*WebDpiRatio));
+				right = Screen.width - (left + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*100*0.5*WebDpiRatio));
+				bottom = Screen.height - (top + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*100*0.5*WebDpiRatio));
 				webViewObjectBanner.SetMargins(left, top, right, bottom);
 				break;
 			default:
@@ -106,10 +107,10 @@ public class AdWebViewBanner : MonoBehaviour {
 				webViewObjectBanner.SetMargins(left, top, right, bottom);
 				break;
 			case DisplayPosition.Custom:
-				left = (int)((Screen.width-(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*0.5*WebDpiRatio))*0.5);
+				left = (int)((Screen.width-(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*100*0.5*WebDpiRatio))*0.5);
 				top = (int)(Screen.height-(Camera.main.WorldToScreenPoint(new Vector3(0,AdWebViewBannerBase.renderer.bounds.max.y,0)).y));
-				right = Screen.width - (left + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*0.5*WebDpiRatio));
-				bottom = Screen.height - (top + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*0.5*WebDpiRatio));
+				right = Screen.width - (left + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x*100*0.5*WebDpiRatio));
+				bottom = Screen.height - (top + (int)(AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*100*0.5*WebDpiRatio));
 				webViewObjectBanner.SetMargins(left, top, right, bottom);
 				break;
 			default:
@@ -126,13 +127,13 @@ public class AdWebViewBanner : MonoBehaviour {
 	}
 	public void VisibilityOn()
 	{
-		webViewObjectBanner.SetVisibility(true);
+		if(webViewObjectBanner != null) webViewObjectBanner.SetVisibility(true);
 
 	}
 
 	public void VisibilityOff()
 	{
-		webViewObjectBanner.SetVisibility(false);
+		if(webViewObjectBanner != null) webViewObjectBanner.SetVisibility(false);
 
 	}
 }

@@ -26,13 +26,13 @@ public class AdWebViewIcon : MonoBehaviour {
 		int IconSize = (int)((Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.max.x,0,0)).x-Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.min.x,0,0)).x)*PlayerPrefs.GetFloat("DpiRatio"));
 		if(GameObject.Find("webViewObjectIcon")==null){
 			Debug.Log("AdWebViewIcon==DispStart");
-			UrlAdWebViewIcon += "?bkcolor=000000&os="+(int)os+"&aid="+AID+"&device="+PlayerPrefs.GetString("Device")+"&iconsize="+IconSize;
-			Debug.Log("UrlAdWebViewIcon=="+UrlAdWebViewIcon);
+			string url = UrlAdWebViewIcon + "?bkcolor=000000&os="+(int)os+"&aid="+AID+"&device="+PlayerPrefs.GetString("Device")+"&iconsize="+IconSize;
+			Debug.Log("UrlAdWebViewIcon=="+url);
 			webViewObjectIcon = new GameObject("webViewObjectIcon").AddComponent<WebViewObject>();
 			webViewObjectIcon.Init((msg) => {
 				Debug.Log(string.Format("CallFromJS[{0}]", msg));
 			});
-			webViewObjectIcon.LoadURL(UrlAdWebViewIcon);
+			webViewObjectIcon.LoadURL(url);
 			webViewObjectIcon.SetMargins((int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.min.x,0,0)).x,Screen.height-(int)Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.max.y,0)).y,Screen.width - (int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.max.x,0,0)).x,(int)Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.min.y,0)).y);
 			if(automaticDisplay){
 				webViewObjectIcon.SetVisibility(true);

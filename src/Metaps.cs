@@ -28,11 +28,9 @@ public class Metaps : MonoBehaviour {
     	    MetapsPluginAndroid.SdkModeProduction());	
 	}
 
-    void Awake() 
+    void OnEnable() 
     {
-    	Debug.Log("metaps__Awake");
-        // Subscribed in Awake but removed in OnDisable, so re-enabling the object leaves the
-        // handlers detached.
+    	Debug.Log("metaps__OnEnable");
         MetapsPluginAndroid.retrievePoints += MetapsRetrivePoints;
         MetapsPluginAndroid.finalizeOfferOnError += MetapsFinalizeOfferOnError;
     }

@@ -15,7 +15,7 @@ public class imobileIcon : imobileAccount {
 	void Start () {
 		SetID();
 		if(GameObject.Find("AdiconBase2")&&(PlayerPrefs.GetString("IconadMode")=="imobile")&&PlayerPrefs.GetString("adEnable")=="adon"){
-			IconBase = GameObject.Find("AdiconBase3");
+			IconBase = GameObject.Find("AdiconBase2");
 			IMobileSdkAdsUnityPlugin.registerInline(publisherid, mediaid, spotid);
 			IMobileSdkAdsUnityPlugin.start(spotid);
 			left = (int)(Camera.main.WorldToScreenPoint(new Vector3(IconBase.renderer.bounds.min.x,0,0)).x*0.5f);

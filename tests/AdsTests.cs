@@ -34,19 +34,21 @@ public class AdsTests
     [Fact]
     public void WebViewModesPlaceIconAndBannerFromTheirBasesAndMoreAppOpensTheWall()
     {
-        using (var game = Saved("Play", "adEnable", "adon", "IconadMode", "webview", "BannerMode", "webview", "WallMode", "appp"))
+        using (var game = Saved("Play", "adEnable", "adon", "IconadMode", "webview", "BannerMode", "webview", "BigBannerMode", "webview", "WallMode", "appp"))
         {
             game.Ready();
             Has(game.Screen, "webViewObjectIcon: web view webViewObjectIcon shown http://game-ads.example/fighter/icon.php?bkcolor=000000&os=1&aid=10133&device=Mobile&iconsize=51 margins 1,26,616,1152",
                 "webViewObjectBanner: web view webViewObjectBanner shown http://game-ads.example/fighter/footer.php?os=android margins 200,1230,200,0",
                 "EscapeIconwebviewobject: web view", "webViewObjectEscapeBaner: web view", "Ads/ActWebView: web view");
+            AdManager.Instance.AdShowBigBanner();
+            Has(game.Screen, "webViewObjectBanner: web view webViewObjectBanner shown http://game-ads.example/fighter/rectangle.php?aid=10133 margins 210,480,210,550");
             Assert.Equal(320, PlayerPrefs.GetInt("Dpi"));
             Assert.Equal("Mobile", PlayerPrefs.GetString("Device"));
             game.Do("touch MoreApp");
             Assert.Contains("com.amoad.amoadsdk.unity.WallPlugin.showWall", AndroidJavaObject.Calls);
             AdManager.Instance.AdHideIcon();
             AdManager.Instance.AdHideBanner();
-            Has(game.Screen, "webViewObjectIcon: web view webViewObjectIcon hidden", "webViewObjectBanner: web view webViewObjectBanner hidden");
+            Has(game.Screen, "webViewObjectIcon: web view webViewObjectIcon hidden", "webViewObjectBanner: web view webViewObjectBanner hidden http://game-ads.example/fighter/footer.php");
         }
     }
 
