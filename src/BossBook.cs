@@ -79,7 +79,7 @@ public class BossBook : MonoBehaviour {
             // whose names become their Number.
             for (int i = 1; i < 5; i++) {
                 GameObject add = NGUITools.AddChild(chapter_grid.gameObject, chapter_contents);
-                add.name = PublicMethod.StringBuild(new object[] { i + 1 });
+                add.name = PublicMethod.StringBuild(i + 1);
                 chapter_list.Add(add.GetComponent<ChapterContents>());
 
                 // Section entries are built only once, sized from chapter index 1's section count.

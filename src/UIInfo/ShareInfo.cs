@@ -48,7 +48,7 @@ namespace UIInfo
         {
             var form = new WWWForm();
             form.AddField("com", 0);
-            string texturl = PublicMethod.StringBuild(new String[] {shareurl, "?os=android"});
+            string texturl = PublicMethod.StringBuild(shareurl, "?os=android");
 
             using (var www = new WWW(texturl, form))
             {
