@@ -604,7 +604,7 @@ public class GameManager : Singleton<GameManager>
 		if(_get)
 		{
 			//報酬に使われるDPS
-			decimal _bdps = decimal.Ceiling(fighter_manager.DPS * _result / (decimal)30);
+			decimal _bdps = decimal.Ceiling(fighter_manager.DPS * _result / 30);
 
 			Debug.Log("秒/ダメージ--->" + _result + "/" + _bdps);
 

@@ -106,9 +106,7 @@ namespace UIInfo {
             set {
                 _dps = value;
 
-                string tmp = PublicMethod.UnitConvert(_dps);
-
-                dps_label.text = tmp.ToString();
+                dps_label.text = PublicMethod.UnitConvert(_dps);
             }
         }
 
@@ -120,9 +118,7 @@ namespace UIInfo {
             set {
                 _requiredcoin = value;
                 if (_requiredcoin > 0) {
-                    string tmp = PublicMethod.UnitConvert(_requiredcoin);
-
-                    requiredcoin_label.text = tmp.ToString();
+                    requiredcoin_label.text = PublicMethod.UnitConvert(_requiredcoin);
                 } else {
                     requiredcoin_label.text = "------";
                 }
