@@ -27,8 +27,6 @@ public class LanguageSelection : MonoBehaviour
 		});
 	}
 
-	private static EventDelegate.Callback dw;
-
   public void Refresh ()
 	{
 		if (mList != null && Localization.knownLanguages != null)

@@ -156,14 +156,12 @@ namespace Data
 			{
 				if(ザコ.Length > 0)
 				{
-					int i = 1;
 					foreach(var common in ザコ)
 					{
 						if(common != null)
 						{
 							common.Init();
 							common.Type = EnemyType.Common;
-							i++;
 						}
 					}
 				}
